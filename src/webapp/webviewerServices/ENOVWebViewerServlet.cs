@@ -127,12 +127,12 @@ namespace com.quavanex.enovwebviewerservices
 			}
 			CATSession.getCurrentSession().removeProperty(uuid+"CATRect");
 
-			CATViewer viewer = (CATViewer)(object)dialog;
+			CATViewer viewer = (CATViewer)dialog;
 
-			string frame = ((CATHTMLFrame)((CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession)).getJdgFrame((CATDialog)viewer)).getPath();
+			string frame = ((CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession)).getJdgFrame(viewer).getPath();
 			attributes.put("JSFrame",frame);
 			
-			string applet = renderer.getName((CATDialog)viewer);
+			string applet = renderer.getName(viewer);
 
 			iRequest.setContentType("text/html");
 			java.io.PrintStream output = new java.io.PrintStream(iRequest.getOutput());
